@@ -1,0 +1,10 @@
+namespace BasePackage
+{
+    /// <summary>
+    /// Has no members, so nothing here depends on it.
+    /// </summary>
+    public class Class1
+    {
+        
+    }
+}

@@ -1,0 +1,56 @@
+using UnityEditor.Networking;
+using UnityEditor.PackageManager.Requests;
+using UnityEditor.PackageManager;
+using UnityEditor;
+
+using UnityEngine;
+using UnityEngine.Networking;
+using System.Threading;
+
+/// <summary>
+/// Menu entry that installs the MQTT package from its git URL.
+/// </summary>
+public class MQTTSettings
+{
+    [MenuItem("BELTELIX/GHZXRPackage/MQTT")]
+    public static void MQTTInit()
+    {
+        Debug.Log("MQTTInit");
+        PlayerSet();
+     
+    }
+
+    private static void PlayerSet()
+    {
+
+        try
+        {
+            FileUtil.DeleteFileOrDirectory("Assets/MQTT");
+
+        }
+        catch
+        {
+        }
+
+        // The null entries are passed into the add list along with the URL.
+        AddAndRemoveRequest request = Client.AddAndRemove(new string[] { "https://git.packages.example:8843/BelteLixGlass/GHZMQTTXR.git",null, null });
+
+        while (!request.IsCompleted)
+        {
+            Debug.Log("正在加载插件包：" + request.Status);
+            Thread.Sleep(500);
+
+
+        }
+
+
+       
+
+    }
+
+    
+
+
+
+
+}
