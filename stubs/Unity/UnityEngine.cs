@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>What the stand-in keeps of the settings it is given and the packages it is asked to add.</summary>
 public static class UnityStandIn
@@ -14,15 +15,8 @@ public static class UnityStandIn
     internal static void Keep(string name, object value)
     {
         Kept[name] = value;
-        string shown = value is IEnumerable items && !(value is string) ? string.Join(", ", ToList(items)) : Convert.ToString(value);
+        string shown = value is IEnumerable items && !(value is string) ? string.Join(", ", items.Cast<object>()) : Convert.ToString(value);
         Console.WriteLine(name + " = " + shown);
-    }
-
-    static List<object> ToList(IEnumerable items)
-    {
-        var list = new List<object>();
-        foreach (object item in items) list.Add(item);
-        return list;
     }
 }
 
