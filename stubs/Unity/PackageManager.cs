@@ -41,13 +41,8 @@ namespace UnityEditor.PackageManager
 
         public static RemoveRequest Remove(string packageName)
         {
-            string folder = "Packages/" + packageName;
-            if (!Directory.Exists(folder))
-            {
-                return new RemoveRequest { Status = StatusCode.Failure, Error = new Error("Cannot remove " + packageName + ": it is not installed in this project") };
-            }
-            Directory.Delete(folder, true);
-            return new RemoveRequest();
+            if (FileUtil.DeleteFileOrDirectory("Packages/" + packageName)) return new RemoveRequest();
+            return new RemoveRequest { Status = StatusCode.Failure, Error = new Error("Cannot remove " + packageName + ": it is not installed in this project") };
         }
 
         public static AddAndRemoveRequest AddAndRemove(string[] packagesToAdd = null, string[] packagesToRemove = null)
