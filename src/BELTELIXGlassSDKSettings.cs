@@ -249,6 +249,10 @@ public class BELTELIXGlassSDKSettings
             while (!r.IsCompleted)
             {
             }
+            if (r.Status == StatusCode.Failure)
+            {
+                Debug.LogError("Failed to add packages: " + r.Error.message);
+            }
         };
     }
 

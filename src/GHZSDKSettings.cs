@@ -232,6 +232,10 @@ public class GHZSDKSettings
         while (!r.IsCompleted)
         {
         }
+        if (r.Status == StatusCode.Failure)
+        {
+            Debug.LogError("Failed to add packages: " + r.Error.message);
+        }
     }
 
 }

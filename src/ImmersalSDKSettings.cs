@@ -68,5 +68,9 @@ public class ImmersalSDKSettings
             Debug.Log("正在加载插件包：" + r.Status.ToString());
             Thread.Sleep(500);
         }
+        if (r.Status == StatusCode.Failure)
+        {
+            Debug.LogError("Failed to add packages: " + r.Error.message);
+        }
     }
 }

@@ -37,6 +37,10 @@ public class LiveKitSettings
             Debug.Log("正在加载插件包：" + r.Status.ToString());
             Thread.Sleep(500);
         }
+        if (r.Status == StatusCode.Failure)
+        {
+            Debug.LogError("Failed to add packages: " + r.Error.message);
+        }
     }
 
 

@@ -724,8 +724,8 @@ public class LoadSamplesSettings
     }
 
     /// <summary>
-    /// Older SDK path: copies samples from any of the three XR packages and always replaces the
-    /// project's Android manifest with the ShadowCreator one.
+    /// Older SDK path: copies samples from any of the three XR packages and replaces the project's
+    /// Android manifest with the ShadowCreator one of each package found.
     /// </summary>
     public static void PlayerShadowSDKSamplesSet(ListRequest request ) 
     {
@@ -745,6 +745,7 @@ public class LoadSamplesSettings
         {
             Thread.Sleep(500);
         }
+        Directory.CreateDirectory("Assets/GHZSDK");
         try
         {
             // Both Plugins and Plugins/Android must exist before a manifest can be copied in.
@@ -752,18 +753,6 @@ public class LoadSamplesSettings
             {
                 Directory.CreateDirectory("Assets/Plugins");
                 Directory.CreateDirectory("Assets/Plugins/Android");
-            }
-        }
-        catch
-        {
-        }
-        try
-        {
-            // The existing manifest is deleted because the copy below fails if the destination
-            // file exists.
-            if (File.Exists("Assets/Plugins/Android/AndroidManifest.xml"))
-            {
-                FileUtil.DeleteFileOrDirectory("Assets/Plugins/Android/AndroidManifest.xml");
             }
         }
         catch
@@ -778,7 +767,7 @@ public class LoadSamplesSettings
 
 
                 // If several of these packages are installed, each copies its own samples, and the
-                // manifest copy from the second one finds the file already there.
+                // last one's manifest stays.
                 if (package.name == "jh.xr.engine" || package.name == "com.ximmerse.xr" || package.name== "com.beltelix.xr")
                 {
                     string pathAvor = package.assetPath + "/Samples~";
@@ -789,6 +778,18 @@ public class LoadSamplesSettings
 
                     pathAvor = package.assetPath + "/Samples~/ShadowCreator/Plugins/Android/AndroidManifest.xml";
                     copyPath = "Assets/Plugins/Android/AndroidManifest.xml";
+                    try
+                    {
+                        // The existing manifest is deleted because the copy below fails if the
+                        // destination file exists.
+                        if (File.Exists("Assets/Plugins/Android/AndroidManifest.xml"))
+                        {
+                            FileUtil.DeleteFileOrDirectory("Assets/Plugins/Android/AndroidManifest.xml");
+                        }
+                    }
+                    catch
+                    {
+                    }
                     FileUtil.CopyFileOrDirectory(pathAvor, copyPath);
                     Debug.Log("找到测试案例 全部复制完成：");
                     AssetDatabase.Refresh();
@@ -824,6 +825,7 @@ public class LoadSamplesSettings
 
         AssetDatabase.Refresh();
         while (!request.IsCompleted) { }
+        Directory.CreateDirectory("Assets/GHZSDK");
         if (type == "DreamGlass")
         {
             try
@@ -840,10 +842,11 @@ public class LoadSamplesSettings
 
             try
             {
-                // A stale .OLD is removed first so that the backup copy below can be written.
+                // A kept .OLD already holds the user's manifest, so the current one is the SDK's and
+                // is removed instead, and the backup copy below is skipped.
                 if (File.Exists("Assets/Plugins/Android/AndroidManifest.xml.OLD"))
                 {
-                    FileUtil.DeleteFileOrDirectory("Assets/Plugins/Android/AndroidManifest.xml.OLD");
+                    FileUtil.DeleteFileOrDirectory("Assets/Plugins/Android/AndroidManifest.xml");
                 }
             }
             catch

@@ -45,6 +45,10 @@ public class LoginXRSettings
 
 
         }
+        if (request.Status == StatusCode.Failure)
+        {
+            Debug.LogError("Failed to add packages: " + request.Error.message);
+        }
 
 
        

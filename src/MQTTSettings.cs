@@ -32,8 +32,7 @@ public class MQTTSettings
         {
         }
 
-        // The null entries are passed into the add list along with the URL.
-        AddAndRemoveRequest request = Client.AddAndRemove(new string[] { "https://git.packages.example:8843/BelteLixGlass/GHZMQTTXR.git",null, null });
+        AddAndRemoveRequest request = Client.AddAndRemove(new string[] { "https://git.packages.example:8843/BelteLixGlass/GHZMQTTXR.git" });
 
         while (!request.IsCompleted)
         {
@@ -41,6 +40,10 @@ public class MQTTSettings
             Thread.Sleep(500);
 
 
+        }
+        if (request.Status == StatusCode.Failure)
+        {
+            Debug.LogError("Failed to add packages: " + request.Error.message);
         }
 
 

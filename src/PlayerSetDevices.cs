@@ -60,6 +60,10 @@ public class PlayerSetDevices : MonoBehaviour
         {
             yield return null;
         }
+        if (rest.Status == StatusCode.Failure)
+        {
+            Debug.LogError("Failed to add packages: " + rest.Error.message);
+        }
 
         //去查看是否有案例 有则下载
 
@@ -72,13 +76,14 @@ public class PlayerSetDevices : MonoBehaviour
     {
         try
         {
-            // The folder is wiped again here, clearing the empty one made in startDownLoad, before
-            // samples are copied in.
+            // The folder is wiped again here, clearing the empty one made in startDownLoad, and made
+            // again before samples are copied in.
             FileUtil.DeleteFileOrDirectory("Assets/GHZSDK");
         }
         catch
         {
         }
+        Directory.CreateDirectory("Assets/GHZSDK");
         yield return null;
         AssetDatabase.Refresh();
         yield return null;
@@ -103,11 +108,12 @@ public class PlayerSetDevices : MonoBehaviour
             }
             try
             {
-                // Clears an earlier backup first so the copy below can write the .OLD file.
+                // An earlier backup already holds the project's manifest, so the current one is the
+                // sample's and is removed instead, and the copy below is skipped.
                 if (File.Exists("Assets/Plugins/Android/AndroidManifest.xml.OLD"))
                 {
                     //存在则删除
-                    FileUtil.DeleteFileOrDirectory("Assets/Plugins/Android/AndroidManifest.xml.OLD");
+                    FileUtil.DeleteFileOrDirectory("Assets/Plugins/Android/AndroidManifest.xml");
                 }
             }
             catch

@@ -32,5 +32,9 @@ public class TriLibSettings
             Debug.Log("正在加载插件包：" + rest.Status);
             System.Threading.Thread.Sleep(500);
         }
+        if (rest.Status == StatusCode.Failure)
+        {
+            Debug.LogError("Failed to add packages: " + rest.Error.message);
+        }
     }
 }

@@ -29,5 +29,9 @@ public class YiYanPackageSettings
             Debug.Log("正在加载插件包：" + rest.Status);
             System.Threading.Thread.Sleep(500);
         }
+        if (rest.Status == UnityEditor.PackageManager.StatusCode.Failure)
+        {
+            Debug.LogError("Failed to add packages: " + rest.Error.message);
+        }
     }
 }

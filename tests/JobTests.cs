@@ -161,15 +161,21 @@ public class JobTests : IDisposable
     [Fact]
     public void LoadALL_copies_sdk_samples_only_after_a_device_choice_and_the_old_family_takes_the_shadow_manifest()
     {
-        Install("com.beltelix.xr");
+        Install("jh.xr.engine");
         Write(Manifest, "project manifest");
 
         Run(LoadAll);
 
-        Assert.False(Directory.Exists("Assets/GHZSDK/com.beltelix.xr"));
+        Assert.False(Directory.Exists("Assets/GHZSDK/jh.xr.engine"));
         Assert.Equal("project manifest", File.ReadAllText(Manifest));
 
+        // The device menu removes jh.xr.engine, so no SDK package is left to give a manifest.
         Run("BELTELIX/BELTELIXGlassSDK/SDK_Phone", LoadAll);
+
+        Assert.Equal("project manifest", File.ReadAllText(Manifest));
+
+        Install("com.beltelix.xr");
+        Run(LoadAll);
 
         Assert.True(File.Exists("Assets/GHZSDK/com.beltelix.xr/Demo/readme.txt"));
         Assert.Equal("shadow manifest", File.ReadAllText(Manifest));
@@ -184,6 +190,7 @@ public class JobTests : IDisposable
         Install("com.beltelix.xr");
         Write(Manifest, "project manifest");
 
+        Run(Choose("DreamGlass"));
         Run(Choose("DreamGlass"));
 
         Assert.Equal("sdk manifest", File.ReadAllText(Manifest));

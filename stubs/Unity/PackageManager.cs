@@ -47,10 +47,11 @@ namespace UnityEditor.PackageManager
 
         public static AddAndRemoveRequest AddAndRemove(string[] packagesToAdd = null, string[] packagesToRemove = null)
         {
+            if (Array.IndexOf(packagesToAdd ?? new string[0], null) >= 0)
+                return new AddAndRemoveRequest { Status = StatusCode.Failure, Error = new Error("A package to add has no identifier") };
             foreach (string name in packagesToRemove ?? new string[0]) Remove(name);
             foreach (string id in packagesToAdd ?? new string[0])
             {
-                if (id == null) continue;
                 UnityStandIn.Requested.Add(id);
                 Console.WriteLine("Package Manager: install requested, not fetched here: " + id);
             }

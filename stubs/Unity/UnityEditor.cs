@@ -25,16 +25,13 @@ namespace UnityEditor
             return true;
         }
 
-        /// <summary>Copies a file or a whole folder to a destination that must not be there yet.</summary>
+        /// <summary>Copies a file or a whole folder to a destination that must not be there yet, in a folder that must be.</summary>
         public static void CopyFileOrDirectory(string source, string dest)
         {
             if (File.Exists(dest) || Directory.Exists(dest)) throw new IOException(dest + " is already there");
-            if (File.Exists(source))
-            {
-                string parent = Path.GetDirectoryName(dest);
-                if (parent != "") Directory.CreateDirectory(parent);
-                File.Copy(source, dest);
-            }
+            string parent = Path.GetDirectoryName(dest);
+            if (parent != "" && !Directory.Exists(parent)) throw new IOException(parent + " is not there");
+            if (File.Exists(source)) File.Copy(source, dest);
             else if (Directory.Exists(source)) CopyDirectory(source, dest);
             else throw new IOException(source + " is not there");
         }
