@@ -203,7 +203,7 @@ public class LoadSamplesSettings
         PlayerAVProSamplesSet(request);
         PlayerImmersalSamplesSet(request);
         PlayerTriLibSamplesSet(request);
-        PlayerYiTanSamplesSet(request);
+        PlayerYiYanSamplesSet(request);
         PlayerLiveSamplesSet(request);
         PlayerOOBESamplesSet(request);
         PlayerLoginSamplesSet(request);
@@ -499,7 +499,7 @@ public class LoadSamplesSettings
         };
     }
 
-    public static void PlayerYiTanSamplesSet(ListRequest request)
+    public static void PlayerYiYanSamplesSet(ListRequest request)
     {
 
         try
