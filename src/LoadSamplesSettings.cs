@@ -257,11 +257,11 @@ public class LoadSamplesSettings
                     {
                         // This package keeps its samples under an extra "package" folder, unlike
                         // jh.baseeditor.engine, which uses assetPath + "/Samples~".
-                        string pathAvor = package.assetPath + "/package/Samples~";
+                        string sourcePath = package.assetPath + "/package/Samples~";
                         // Copy target is Assets/MQTT/com.beltelix.mqtt; CopyFileOrDirectory needs
                         // the destination not to exist, which is why the parent was cleared first.
                         string copyPath = "Assets/MQTT/" + package.name;
-                        FileUtil.CopyFileOrDirectory(pathAvor, copyPath);
+                        FileUtil.CopyFileOrDirectory(sourcePath, copyPath);
                         AssetDatabase.Refresh();
 
 
@@ -319,9 +319,9 @@ public class LoadSamplesSettings
 
                     if (package.name == "jh.baseeditor.engine")
                     {
-                        string pathAvor = package.assetPath + "/Samples~";
+                        string sourcePath = package.assetPath + "/Samples~";
                         string copyPath = "Assets/BaseLoad/" + package.name;
-                        FileUtil.CopyFileOrDirectory(pathAvor, copyPath);
+                        FileUtil.CopyFileOrDirectory(sourcePath, copyPath);
                         AssetDatabase.Refresh();
 
 
@@ -378,9 +378,9 @@ public class LoadSamplesSettings
                     // stays empty.
                     if (package.name == "con.beltelix.login")
                     {
-                        string pathAvor = package.assetPath + "/package/Samples~";
+                        string sourcePath = package.assetPath + "/package/Samples~";
                         string copyPath = "Assets/LoginXR/" + package.name;
-                        FileUtil.CopyFileOrDirectory(pathAvor, copyPath);
+                        FileUtil.CopyFileOrDirectory(sourcePath, copyPath);
                         AssetDatabase.Refresh();
 
 
@@ -433,9 +433,9 @@ public class LoadSamplesSettings
 
                     if (package.name == "con.beltelix.obe")
                     {
-                        string pathAvor = package.assetPath + "/package/Samples~";
+                        string sourcePath = package.assetPath + "/package/Samples~";
                         string copyPath = "Assets/OOBEPackage/" + package.name;
-                        FileUtil.CopyFileOrDirectory(pathAvor, copyPath);
+                        FileUtil.CopyFileOrDirectory(sourcePath, copyPath);
                         AssetDatabase.Refresh();
 
 
@@ -485,9 +485,9 @@ public class LoadSamplesSettings
                 {
                     if (package.name == "com.maxst.unilivekit")
                     {
-                        string pathAvor = package.assetPath + "/Samples~";
+                        string sourcePath = package.assetPath + "/Samples~";
                         string copyPath = "Assets/LiveKitRTC/" + package.name;
-                        FileUtil.CopyFileOrDirectory(pathAvor, copyPath);
+                        FileUtil.CopyFileOrDirectory(sourcePath, copyPath);
                         AssetDatabase.Refresh();
                     }
                 }
@@ -534,9 +534,9 @@ public class LoadSamplesSettings
 
                     if (package.name == "com.beltelix.yiyan")
                     {
-                        string pathAvor = package.assetPath + "/package/Samples~";
+                        string sourcePath = package.assetPath + "/package/Samples~";
                         string copyPath = "Assets/YiYanPackage/" + package.name;
-                        FileUtil.CopyFileOrDirectory(pathAvor, copyPath);
+                        FileUtil.CopyFileOrDirectory(sourcePath, copyPath);
                         AssetDatabase.Refresh();
 
 
@@ -585,9 +585,9 @@ public class LoadSamplesSettings
                 {
                     if (package.name == "jh.trilib.engine")
                     {
-                        string pathAvor = package.assetPath + "/Samples~";
+                        string sourcePath = package.assetPath + "/Samples~";
                         string copyPath = "Assets/TriLibXR/" + package.name;
-                        FileUtil.CopyFileOrDirectory(pathAvor, copyPath);
+                        FileUtil.CopyFileOrDirectory(sourcePath, copyPath);
                         AssetDatabase.Refresh();
                     }
                 }
@@ -637,9 +637,9 @@ public class LoadSamplesSettings
                 {
                     if (package.name == "jh.immersalsdk.engine")
                     {
-                        string pathAvor = package.assetPath + "/package/Samples~";
+                        string sourcePath = package.assetPath + "/package/Samples~";
                         string copyPath = "Assets/Immersal/" + package.name;
-                        FileUtil.CopyFileOrDirectory(pathAvor, copyPath);
+                        FileUtil.CopyFileOrDirectory(sourcePath, copyPath);
                         AssetDatabase.Refresh();
 
                     }
@@ -693,7 +693,7 @@ public class LoadSamplesSettings
                 if (package.name == "com.beltelix.avideoplayer")
                 {
                     Debug.Log("正在加载插件包：package");
-                    string pathAvor = package.assetPath + "/Samples~";
+                    string sourcePath = package.assetPath + "/Samples~";
                     // The lambda captures the package and the path for this match only, so each
                     // match schedules its own copy.
                     EditorApplication.delayCall += () =>
@@ -704,7 +704,7 @@ public class LoadSamplesSettings
                         Thread.Sleep(1000);
 
                         string copyPath = "Assets/AVProPlayer/" + package.name;
-                        FileUtil.CopyFileOrDirectory(pathAvor, copyPath);
+                        FileUtil.CopyFileOrDirectory(sourcePath, copyPath);
                         AssetDatabase.Refresh();
 
                         Debug.Log("正在加载插件包：Refresh");
@@ -770,13 +770,13 @@ public class LoadSamplesSettings
                 // last one's manifest stays.
                 if (package.name == "jh.xr.engine" || package.name == "com.ximmerse.xr" || package.name== "com.beltelix.xr")
                 {
-                    string pathAvor = package.assetPath + "/Samples~";
+                    string sourcePath = package.assetPath + "/Samples~";
                     string copyPath = "Assets/GHZSDK/" + package.name;
-                    FileUtil.CopyFileOrDirectory(pathAvor, copyPath);
+                    FileUtil.CopyFileOrDirectory(sourcePath, copyPath);
 
                     Debug.Log("找到测试案例 进行复制：");
 
-                    pathAvor = package.assetPath + "/Samples~/ShadowCreator/Plugins/Android/AndroidManifest.xml";
+                    sourcePath = package.assetPath + "/Samples~/ShadowCreator/Plugins/Android/AndroidManifest.xml";
                     copyPath = "Assets/Plugins/Android/AndroidManifest.xml";
                     try
                     {
@@ -790,7 +790,7 @@ public class LoadSamplesSettings
                     catch
                     {
                     }
-                    FileUtil.CopyFileOrDirectory(pathAvor, copyPath);
+                    FileUtil.CopyFileOrDirectory(sourcePath, copyPath);
                     Debug.Log("找到测试案例 全部复制完成：");
                     AssetDatabase.Refresh();
 
@@ -903,17 +903,17 @@ public class LoadSamplesSettings
 
                 if (package.name == "jh.xr.engine" || package.name == "com.ximmerse.xr" || package.name == "com.beltelix.xr")
                 {
-                    string pathAvor = package.assetPath + "/Samples~";
+                    string sourcePath = package.assetPath + "/Samples~";
                     string copyPath = "Assets/GHZSDK/" + package.name;
-                    FileUtil.CopyFileOrDirectory(pathAvor, copyPath);
+                    FileUtil.CopyFileOrDirectory(sourcePath, copyPath);
 
                     // Only DreamGlass installs a manifest; other types get the samples alone.
                     if (type == "DreamGlass")
                     {
                         Debug.Log("找到测试案例 进行复制：");
-                        pathAvor = package.assetPath + "/Samples~/SDK/Plugins/Android/AndroidManifest.xml";
+                        sourcePath = package.assetPath + "/Samples~/SDK/Plugins/Android/AndroidManifest.xml";
                         copyPath = "Assets/Plugins/Android/AndroidManifest.xml";
-                        FileUtil.CopyFileOrDirectory(pathAvor, copyPath);
+                        FileUtil.CopyFileOrDirectory(sourcePath, copyPath);
 
 
                     }
