@@ -223,8 +223,8 @@ public class BELTELIXGlassSDKSettings
             Debug.Log("正在卸载插件：jh.xr.engine");
             // Removing a package that is not installed still completes, with an error status, so
             // the wait loop ends either way.
-            RemoveRequest request1 = Client.Remove("jh.xr.engine");
-            while (!request1.IsCompleted)
+            RemoveRequest request = Client.Remove("jh.xr.engine");
+            while (!request.IsCompleted)
             {
                 // 等待卸载完成
             }
@@ -232,9 +232,9 @@ public class BELTELIXGlassSDKSettings
             Directory.CreateDirectory("Assets/GHZSDK");
             Debug.Log("卸载 完成 ：jh.xr.engine");
 
-            request1 = Client.Remove("com.ximmerse.xr");
+            request = Client.Remove("com.ximmerse.xr");
             Debug.Log("正在卸载插件：com.ximmerse.xr");
-            while (!request1.IsCompleted)
+            while (!request.IsCompleted)
             {
                 // 等待卸载完成
             }

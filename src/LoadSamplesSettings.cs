@@ -95,26 +95,26 @@ public class LoadSamplesSettings
 
         // Only names that are also in the installed list are sent for removal, so names that are
         // not installed are skipped.
-        List<string> strlist = new List<string>();
-        strlist.Add("jh.xr.engine");
-        strlist.Add("con.beltelix.login");
-        strlist.Add("con.beltelix.obe");
+        List<string> packageNames = new List<string>();
+        packageNames.Add("jh.xr.engine");
+        packageNames.Add("con.beltelix.login");
+        packageNames.Add("con.beltelix.obe");
 
-        strlist.Add("com.maxst.unilivekit");
-        strlist.Add("com.beltelix.yiyan");
-        strlist.Add("jh.trilib.engine");
-        strlist.Add("com.beltelix.avideoplayer");
-        strlist.Add("jh.immersalsdk.engine");
+        packageNames.Add("com.maxst.unilivekit");
+        packageNames.Add("com.beltelix.yiyan");
+        packageNames.Add("jh.trilib.engine");
+        packageNames.Add("com.beltelix.avideoplayer");
+        packageNames.Add("jh.immersalsdk.engine");
 
-        strlist.Add("com.ximmerse.xr");
-        strlist.Add("com.unity.xr.arcore");
-        strlist.Add("com.unity.xr.arfoundation");
-        strlist.Add("com.unity.webrtc");
-        strlist.Add("com.cysharp.unitask");
+        packageNames.Add("com.ximmerse.xr");
+        packageNames.Add("com.unity.xr.arcore");
+        packageNames.Add("com.unity.xr.arfoundation");
+        packageNames.Add("com.unity.webrtc");
+        packageNames.Add("com.cysharp.unitask");
 
-        strlist.Add("com.unity.inputsystem");
-        strlist.Add("com.beltelix.xr");
-        strlist.Add("com.beltelix.mqtt");
+        packageNames.Add("com.unity.inputsystem");
+        packageNames.Add("com.beltelix.xr");
+        packageNames.Add("com.beltelix.mqtt");
        
 
         // Passing true lists packages from the offline cache only, without asking the registry.
@@ -126,7 +126,7 @@ public class LoadSamplesSettings
             Thread.Sleep(500);
         }
 
-        List<string> strlist2 = new List<string>();
+        List<string> installedNames = new List<string>();
         // This recreates Assets/LoginXR just after it was deleted, so an empty LoginXR folder is
         // left after removal.
         Directory.CreateDirectory("Assets/LoginXR");
@@ -141,25 +141,25 @@ public class LoadSamplesSettings
                 foreach (var package in request.Result)
                 {
 
-                    if (strlist.Contains(package.name))
+                    if (packageNames.Contains(package.name))
                     {
-                        strlist2.Add(package.name);
+                        installedNames.Add(package.name);
                     }
                 }
             }
             else
             {
-                // On a failed list nothing is collected, so strlist2 stays empty and no package is
-                // removed.
+                // On a failed list nothing is collected, so installedNames stays empty and no
+                // package is removed.
                 Debug.LogError("Failed to list installed packages: " + request.Error.message);
             }
 
             // An empty list skips the remove call entirely.
-            if (strlist2.Count > 0)
+            if (installedNames.Count > 0)
             {
                 // Null for the add list means this call only removes packages.
-                AddAndRemoveRequest request2 = Client.AddAndRemove(null, strlist2.ToArray());
-                while (!request2.IsCompleted)
+                AddAndRemoveRequest removeRequest = Client.AddAndRemove(null, installedNames.ToArray());
+                while (!removeRequest.IsCompleted)
                 {
                     Thread.Sleep(500);
                 }
